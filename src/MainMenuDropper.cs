@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Drops 60 ammo props, one every 0.5 s after a 1 s delay, within ±2 units on x.
+/// </summary>
+public class MainMenuDropper : MonoBehaviour
+{
+    float dropspeed;
+    public GameObject ammo;
+    float rndm;
+    float amount;
+    // Use this for initialization
+    void Start()
+    {
+        dropspeed = Time.time + 1;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (dropspeed < Time.time)
+        {
+            if(amount < 60)
+            {
+                amount += 1; 
+                rndm = Random.Range(-2f, 2f);
+
+                Vector3 spawn = new Vector3(transform.position.x + rndm, transform.position.y, transform.position.z);
+                GameObject amo = Instantiate(ammo, spawn, transform.rotation);
+                dropspeed = Time.time + .5f;
+            }
+            
+        }
+
+    }
+}
