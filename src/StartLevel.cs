@@ -9,6 +9,6 @@ public class StartLevel : MonoBehaviour
     /// </summary>
     public void nextlevel()
     {
-        blackscreen.GetComponent<Alpha0>().fade();
+        blackscreen.GetComponent<Alpha0>().StartLevelFunction();
     }
 }
