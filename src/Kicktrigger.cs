@@ -11,6 +11,10 @@ public class Kicktrigger : MonoBehaviour {
     int Jump = Animator.StringToHash("Jump");
     int wpnholding = Animator.StringToHash("WeaponHolding");
 
+	// The kick is set on the player's own Animator.
+	void Start () {
+		anim = transform.parent.GetComponent<Animator>();
+	}
 
 	// Update is called once per frame
 	void Update () {
@@ -24,7 +28,6 @@ public class Kicktrigger : MonoBehaviour {
         Transform plr = (gameObject.transform.parent);
         if (collision.tag == "Enemy")
         {
-            // anim is never assigned in the shown code, so this needs it set to something.
             if (anim.GetBool(Kick) == true)
             {
                 if (Time.time > gameObject.transform.parent.GetComponent<PlayerScript>().oneattime)
