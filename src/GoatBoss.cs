@@ -58,7 +58,7 @@ public class GoatBoss : MonoBehaviour {
         {
             wait1 = Time.time + 0.005f;
             goat.transform.position += new Vector3(-0.02f, 0, 0);
-            Walk();
+            StartCoroutine(Walk());
         }
         if (goat.transform.position.x < finalpos.x && stage == 1)
         {
