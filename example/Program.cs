@@ -123,6 +123,13 @@ public static class Game
         Start();
         using var input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
         for (string line; (line = input.ReadLine()) != null;)
-            if (line.Trim().Length > 0) Console.Write(Run(line));
+            try
+            {
+                if (line.Trim().Length > 0) Console.Write(Run(line));
+            }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine("? " + line);
+            }
     }
 }

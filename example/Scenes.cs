@@ -389,7 +389,6 @@ public static class Scenes
     static Image Picture(string name, GameObject parent, bool shown = true, float x = 0, float y = 0)
     {
         var image = Picture<Image>(name, parent, x, y);
-        image.sprite = Art(name);
         image.enabled = shown;
         return image;
     }

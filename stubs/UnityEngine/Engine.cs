@@ -37,7 +37,6 @@ namespace UnityEngine
         // Takes an object and its children out of the scene, to be copied by Instantiate.
         public static GameObject Prefab(GameObject root)
         {
-            root.prefab = true;
             objects.Remove(root);
             foreach (var child in root.transform.children) Prefab(child.gameObject);
             return root;
@@ -114,7 +113,7 @@ namespace UnityEngine
         }
 
         // Calls the method of that name on every script of the object, disabled ones included.
-        public static void Send(GameObject go, string name, object arg)
+        internal static void Send(GameObject go, string name, object arg)
         {
             foreach (var b in go.components.OfType<MonoBehaviour>().ToList())
             {
@@ -270,7 +269,7 @@ namespace UnityEngine
         public static float deltaTime => Engine.step;
     }
 
-    public enum KeyCode { A, B, D, E, R, W, Z, Alpha1, Alpha2, Alpha3, Mouse0 }
+    public enum KeyCode { A, D, E, R, W, Z, Alpha1, Alpha2 }
 
     // Keys and buttons are named as the host holds them: "a", "1", "mouse0".
     public static class Input

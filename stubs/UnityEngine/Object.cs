@@ -43,7 +43,7 @@ namespace UnityEngine
         public string tag = "Untagged";
         [NonSerialized] public Transform transform;
         [NonSerialized] internal List<Component> components = new List<Component>();
-        [NonSerialized] internal bool kept, prefab;
+        [NonSerialized] internal bool kept;
 
         public GameObject(string name = "GameObject")
         {
@@ -83,9 +83,9 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() where T : Component
             => GetComponent<T>() ?? transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c is not null);
 
-        public static GameObject Find(string name) => Engine.Live().FirstOrDefault(o => o.name == name);
+        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name);
 
-        public static GameObject FindGameObjectWithTag(string tag) => Engine.Live().FirstOrDefault(o => o.tag == tag);
+        public static GameObject FindGameObjectWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.tag == tag);
     }
 
     public class Component : Object

@@ -5,12 +5,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+    public enum RigidbodyType2D { Dynamic, Kinematic }
 
     [Flags]
-    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4 }
+    public enum RigidbodyConstraints2D { None = 0, FreezePositionY = 2 }
 
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse }
 
     public class Rigidbody2D : Component
     {
@@ -20,8 +20,8 @@ namespace UnityEngine
         public float gravityScale = 1, mass = 1;
         [NonSerialized] internal Vector2? target;
 
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
-            => velocity += force * ((mode == ForceMode2D.Impulse ? 1 : Time.deltaTime) / mass);
+        // An impulse: the velocity changes by force / mass.
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force * (1 / mass);
 
         public void MovePosition(Vector2 position) => target = position;
     }
@@ -102,9 +102,7 @@ namespace UnityEngine
                 t.position = new Vector3(p.x, p.y, t.position.z);
                 rb.target = null;
             }
-            if (rb.bodyType == RigidbodyType2D.Static) return;
             if (rb.bodyType == RigidbodyType2D.Dynamic) rb.velocity.y += gravity * rb.gravityScale * Engine.step;
-            if ((rb.constraints & RigidbodyConstraints2D.FreezePositionX) != 0) rb.velocity.x = 0;
             if ((rb.constraints & RigidbodyConstraints2D.FreezePositionY) != 0) rb.velocity.y = 0;
             if (rb.velocity.x == 0 && rb.velocity.y == 0) return;
             t.position += (Vector3)rb.velocity * Engine.step;

@@ -21,7 +21,7 @@ namespace UnityEngine
         public float orthographicSize = 5;
 
         // The first enabled camera tagged "MainCamera".
-        public static Camera main => Engine.Live().Where(o => o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+        public static Camera main => Engine.objects.Where(o => o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
         // Orthographic: world units to pixels of a fixed screen centred on the camera.
         public Vector3 WorldToScreenPoint(Vector3 p)

@@ -13,7 +13,7 @@ namespace UnityEngine
 
     public enum TextAnchor { MiddleCenter }
 
-    public enum FontStyle { Normal, Bold }
+    public enum FontStyle { Bold }
 }
 
 namespace UnityEngine.UI
@@ -24,10 +24,7 @@ namespace UnityEngine.UI
         public bool raycastTarget = true;
     }
 
-    public class Image : Graphic
-    {
-        public Sprite sprite;
-    }
+    public class Image : Graphic { }
 
     public class Text : Graphic
     {
