@@ -254,7 +254,7 @@ public class JobTests : Play
         float[] before = (float[])Player.maxammo.Clone();
         WalkTo(-3.5f);
         var gained = Player.maxammo.Select((a, i) => a - before[i]).ToArray();
-        Assert.Single(gained.Where(g => g != 0));
+        Assert.Single(gained, g => g != 0);
         int weapon = Array.FindIndex(gained, g => g != 0);
         Assert.Equal(new[] { 70f, 60f, 3f }[weapon], gained[weapon]);
         Do("wait 0.1");
