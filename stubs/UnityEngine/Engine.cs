@@ -174,7 +174,7 @@ namespace UnityEngine
                 if (from is Component && !(from is Transform))
                     for (var type = from.GetType(); type != typeof(Object); type = type.BaseType)
                         foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                            if (!f.IsNotSerialized) f.SetValue(to, Remap(f.GetValue(from), map));
+                            if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(to, Remap(f.GetValue(from), map));
             root.transform.position = position;
             root.transform.rotation = rotation;
             Awaken();
