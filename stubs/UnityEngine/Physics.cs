@@ -80,13 +80,15 @@ namespace UnityEngine
         {
             var all = Engine.objects.SelectMany(o => o.components).ToList();
             var boxes = all.OfType<BoxCollider2D>().Where(c => c.enabled).Select(c => (box: c, body: c.body)).ToList();
-            foreach (var rb in all.OfType<Rigidbody2D>()) Move(rb, boxes);
+            var floors = boxes.Where(x => !x.box.isTrigger && x.body is null).Select(x => x.box.bounds).ToList();
+            foreach (var rb in all.OfType<Rigidbody2D>()) Move(rb, boxes, floors);
 
             // Boxes that overlap, where at least one has a body and they do not share it.
             var now = new List<(BoxCollider2D a, BoxCollider2D b, bool trigger)>();
+            var bounds = boxes.Select(x => x.box.bounds).ToList();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
-                    if (!ReferenceEquals(boxes[i].body, boxes[j].body) && Overlap(boxes[i].box.bounds, boxes[j].box.bounds))
+                    if (!ReferenceEquals(boxes[i].body, boxes[j].body) && Overlap(bounds[i], bounds[j]))
                         now.Add((boxes[i].box, boxes[j].box, boxes[i].box.isTrigger || boxes[j].box.isTrigger));
             // What leaves is told first, then what stays or comes.
             foreach (var c in touching.Where(c => !now.Contains(c)).ToList()) Tell(c, "Exit");
@@ -94,7 +96,7 @@ namespace UnityEngine
             touching = now;
         }
 
-        static void Move(Rigidbody2D rb, List<(BoxCollider2D box, Rigidbody2D body)> boxes)
+        static void Move(Rigidbody2D rb, List<(BoxCollider2D box, Rigidbody2D body)> boxes, List<(Vector2 min, Vector2 max)> floors)
         {
             var t = rb.transform;
             if (rb.target is Vector2 p)
@@ -110,10 +112,9 @@ namespace UnityEngine
 
             // A Dynamic body that comes down on a floor (a solid box with no body) stops on it.
             foreach (var own in boxes.Where(x => !x.box.isTrigger && ReferenceEquals(x.body, rb)))
-                foreach (var floor in boxes.Where(x => !x.box.isTrigger && x.body is null))
+                foreach (var (f0, f1) in floors)
                 {
                     var (a0, a1) = own.box.bounds;
-                    var (f0, f1) = floor.box.bounds;
                     if (a0.x < f1.x && f0.x < a1.x && a0.y < f1.y && f0.y < a1.y && a0.y + a1.y >= f0.y + f1.y)
                     {
                         t.position += new Vector3(0, f1.y - a0.y, 0);
