@@ -89,13 +89,13 @@ public static class Game
         {
             var at = go.transform.position;
             var sprite = go.GetComponent<SpriteRenderer>();
-            if (sprite != null && sprite.enabled && Seen(at))
+            if (sprite != null && sprite.enabled && Seen(cam, at))
                 screen.AppendLine($"sprite {Path(go)} {sprite.sprite?.name} at {at}");
             var text = go.GetComponent<Text>();
             if (text != null && Shows(text) && text.text.Trim().Length > 0)
                 screen.AppendLine($"text {Path(go)} \"{text.text}\" at {at}");
             var image = go.GetComponent<Image>();
-            if (go.GetComponent<ShowHP>() != null || (go.GetComponent<ShowEnemyHP>() != null && Seen(at)))
+            if (go.GetComponent<ShowHP>() != null || (go.GetComponent<ShowEnemyHP>() != null && Seen(cam, at)))
                 screen.AppendLine(string.Format(CultureInfo.InvariantCulture, "bar {0} {1:0.00}", Path(go), go.transform.localScale.x));
             else if (image != null && Shows(image) && go.GetComponent<ShowEnemyHP>() == null)
                 screen.AppendLine(string.Format(CultureInfo.InvariantCulture, "image {0} alpha {1:0.00}", Path(go), go.GetComponent<CanvasRenderer>().GetAlpha()));
@@ -106,7 +106,7 @@ public static class Game
     }
 
     // In the main camera's view, which is 800 by 600 pixels, 60 to a unit.
-    static bool Seen(Vector3 at) => Camera.main == null || Math.Abs(Camera.main.WorldToScreenPoint(at).x - Screen.width / 2f) <= Screen.width / 2f;
+    static bool Seen(Camera cam, Vector3 at) => cam == null || Math.Abs(cam.WorldToScreenPoint(at).x - Screen.width / 2f) <= Screen.width / 2f;
 
     static bool Shows(Graphic g)
     {
