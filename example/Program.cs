@@ -127,7 +127,7 @@ public static class Game
             {
                 if (line.Trim().Length > 0) Console.Write(Run(line));
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is InvalidCastException)
             {
                 Console.WriteLine("? " + line);
             }

@@ -428,6 +428,10 @@ public class JobTests : Play
     public void Level_changer_fades_then_loads_the_level()
     {
         StartGame();
+        var at = Player.transform.position;
+        Do("click LevelChanger FadeToLevel Nowhere", "wait 2.5");
+        Assert.Contains("scene FirstScene", Do("look"));
+        Assert.Equal(at, Player.transform.position);
         Do("click LevelChanger FadeToLevel Menu", "wait 1.9");
         Assert.Contains("scene FirstScene", Do("look"));
         Do("wait 0.2");

@@ -15,8 +15,12 @@ namespace UnityEngine.SceneManagement
         internal static string pending;
         static string active;
 
-        // Takes effect at the end of the frame.
-        public static void LoadScene(string sceneName) => pending = sceneName;
+        // Takes effect at the end of the frame; a name that no scene has is logged and the scene stays.
+        public static void LoadScene(string sceneName)
+        {
+            if (scenes.ContainsKey(sceneName)) pending = sceneName;
+            else Debug.Log($"Scene '{sceneName}' couldn't be loaded: no scene of that name is registered");
+        }
 
         public static Scene GetActiveScene() => new Scene { name = active };
 
