@@ -176,8 +176,7 @@ public class JobTests : Play
     public void Enemies_walk_at_the_player_and_die()
     {
         StartGame();
-        GameObject enemy = null;
-        WaitFor(() => (enemy = Find("Speedster(Clone)")) != null);
+        var enemy = WaitForObject("Speedster(Clone)");
         Do("wait 0.1");
         float x = enemy.transform.position.x;
         Do("wait 1.5");

@@ -53,6 +53,13 @@ public abstract class Play : IDisposable
         }
     }
 
+    // The first object of that name to come, waited for.
+    protected static GameObject WaitForObject(string name)
+    {
+        WaitFor(() => Find(name) != null);
+        return Find(name);
+    }
+
     // Walks through the door, that stands at x, and waits for the fade.
     protected static void GoThrough(float x)
     {

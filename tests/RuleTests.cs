@@ -95,8 +95,7 @@ public class RuleTests : Play
     {
         StartGame();
         Do("click HaxButton Hax", "hold 1");
-        GameObject ufo = null;
-        WaitFor(() => (ufo = Find("UFO(Clone)")) != null);
+        var ufo = WaitForObject("UFO(Clone)");
         Do("wait 1.6");
         float x = ufo.transform.position.x;
         Do("wait 0.5");
