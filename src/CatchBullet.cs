@@ -27,11 +27,11 @@ public class CatchBullet : MonoBehaviour {
         if (other.tag == "RPG")
         {
             transform.parent.gameObject.GetComponent<AI>().hp -= 200;
-            // Only the latest explosion is kept in the field, so an overlapping RPG hit points the
-            // running coroutine at the newer instance.
+            // Each coroutine is handed its own explosion, so an overlapping RPG hit does not take
+            // over the earlier one.
             explosion = Instantiate(exp, other.transform.position, other.transform.rotation);
             Destroy(other.gameObject);
-            StartCoroutine(Explosive());
+            StartCoroutine(Explosive(explosion));
         }
     }
 
@@ -39,7 +39,7 @@ public class CatchBullet : MonoBehaviour {
     /// Plays the sound, hides the sprite after 0.2 s, then lowers volume by 0.1 every 0.1 s, which
     /// is about 1 s from full volume, before destroying it.
     /// </summary>
-    IEnumerator Explosive ()
+    IEnumerator Explosive (GameObject explosion)
     {
         explosion.GetComponent<AudioSource>().Play();
         yield return new WaitForSeconds(.2f);

@@ -28,7 +28,7 @@ public class CatchBulletGoat : MonoBehaviour {
             transform.parent.gameObject.GetComponent<GoatBoss>().hp -= 200;
             explosion = Instantiate(exp, other.transform.position, other.transform.rotation);
             Destroy(other.gameObject);
-            StartCoroutine(Explosive());
+            StartCoroutine(Explosive(explosion));
         }
     }
 
@@ -36,7 +36,7 @@ public class CatchBulletGoat : MonoBehaviour {
     /// The destroy check sits inside the loop, so the object is destroyed on the step where volume
     /// reaches zero and the loop then ends.
     /// </summary>
-    IEnumerator Explosive()
+    IEnumerator Explosive(GameObject explosion)
     {
         explosion.GetComponent<AudioSource>().Play();
         yield return new WaitForSeconds(.2f);

@@ -59,7 +59,7 @@ public class Dialog : MonoBehaviour {
                 go.GetComponent<Merchant>().waitforclick = StartCoroutine(WaitForClick(go));
 
             }
-            else
+            else if (go.GetComponent<Merchant>().exalted == false)
             {
                 go.GetComponent<Merchant>().waitforclick = StartCoroutine(WaitForClick(go));
 
@@ -81,6 +81,7 @@ public class Dialog : MonoBehaviour {
             
         }
         yield return new WaitForSeconds(0.05f);
+        go.GetComponent<Merchant>().cantype = true;
         if (go.transform.parent.name == "MerchantCharacter")
         {
             if(go.GetComponent<Merchant>().messageturn == 1 && go.GetComponent<Merchant>().exalted == true)
@@ -98,7 +99,6 @@ public class Dialog : MonoBehaviour {
 
             }
         }
-        go.GetComponent<Merchant>().cantype = true;
 
     }
 

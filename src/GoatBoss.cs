@@ -81,7 +81,7 @@ public class GoatBoss : MonoBehaviour {
         if (!walking)
         {
             walking = true;
-            for (int i = 1; i < 1; i++)
+            for (int i = 0; i < anim.Length; i++)
             {
                 goat.GetComponent<SpriteRenderer>().sprite = anim[i];
                 yield return new WaitForSeconds(.1f);
@@ -109,9 +109,9 @@ public class GoatBoss : MonoBehaviour {
                 yield return new WaitForSeconds(0.5f);
                 force = Random.Range(150, 900);
                 grenade1 = Instantiate(grenade, spawn.transform.position, spawn.transform.rotation);
-                // The speed is scaled by the deltaTime of the current frame, so grenade range
-                // depends on frame rate.
-                grenade1.GetComponent<Rigidbody2D>().velocity = (target - transform.position).normalized * force * Time.deltaTime;
+                // The speed is scaled by the fixed physics step, so grenade range does not depend
+                // on frame rate.
+                grenade1.GetComponent<Rigidbody2D>().velocity = (target - transform.position).normalized * force * Time.fixedDeltaTime;
                 grenade1.transform.Find("GameObject").GetComponent<GrenadeTrigger>().Trigger();
             }
         }
@@ -133,7 +133,7 @@ public class GoatBoss : MonoBehaviour {
             {
                 goat.transform.position -= new Vector3(0.15f, 0, 0);
                 yield return new WaitForSeconds(0.0005f);
-                if (hp < 0)
+                if (hp <= 0)
                 {
 
                     goat.GetComponent<BoxCollider2D>().enabled = false;

@@ -35,8 +35,7 @@ public class Merchant : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // plr is set by any collider that enters, so the name check keeps the prompt to the
-        // player.
+        // plr is set only by the player's own collider, so the prompt is the player's.
         if (plr != null)
         {
             if (plr.name == "MainCharacter")
@@ -80,6 +79,7 @@ public class Merchant : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
+        if (other.name != "MainCharacter") return;
         exit = false;
         plr = other.gameObject;
         cantype = true;
@@ -87,6 +87,7 @@ public class Merchant : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D other)
     {
+        if (other.name != "MainCharacter") return;
         // Leaving resets the conversation to its first message and hides every window.
         cantype = false;
         messageturn = 0;

@@ -54,8 +54,8 @@ public class OpenDoor : MonoBehaviour
     {
         if (plr != null)
         {
-            // plr is set by any collider entering the trigger, so the name check makes sure only
-            // MainCharacter can open the door.
+            // plr is set only by MainCharacter entering or leaving, so only the player can open
+            // the door.
             if (Input.GetKeyDown(KeyCode.E) && triggerEntered == true && canentertimer && !locked && plr.name == "MainCharacter")
             {
                 StartCoroutine(Opendoor());
@@ -64,6 +64,7 @@ public class OpenDoor : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D other)
     {
+        if (other.name != "MainCharacter") return;
         triggerEntered = true;
         if (!locked)
         {
@@ -79,6 +80,7 @@ public class OpenDoor : MonoBehaviour
     }
     private void OnTriggerExit2D(Collider2D other)
     {
+        if (other.name != "MainCharacter") return;
         triggerEntered = false;
         text.enabled = false;
         text.transform.parent.Find("Locked").GetComponent<Text>().enabled = false;

@@ -67,14 +67,14 @@ public class PlayerScript : MonoBehaviour {
 			if (Input.GetKey (KeyCode.D) && !Input.GetKey (KeyCode.A)) {
 				gameObject.transform.position += new Vector3 (0.1f, 0, 0);
 				Quaternion rot = gameObject.transform.rotation;
-                rot.y = 0;
+                rot = Quaternion.Euler(0, 0, 0);
                 gameObject.transform.rotation = rot;
             }
 			else if(!Input.GetKey(KeyCode.D) && Input.GetKey(KeyCode.A))
 			{
 				gameObject.transform.position -= new Vector3 (0.1f, 0, 0);
 				Quaternion rot = gameObject.transform.rotation;
-                rot.y = 180;
+                rot = Quaternion.Euler(0, 180, 0);
                 gameObject.transform.rotation = rot;
             }
 		}
@@ -209,8 +209,9 @@ public class PlayerScript : MonoBehaviour {
 						}
 					}
 				}
-		// The collider is turned off so enemies stop hitting a dead player.
-		if(Health <= 0)
+		// The collider is turned off so enemies stop hitting a dead player; as it stays off, the fade
+		// starts once.
+		if(Health <= 0 && gameObject.GetComponent<BoxCollider2D>().enabled)
 		{
 			gameObject.GetComponent<BoxCollider2D>().enabled = false;
 			StartCoroutine(untilreset());
@@ -303,10 +304,10 @@ public class PlayerScript : MonoBehaviour {
                     ammo[2] = ammo[1] + maxammo[1];
                     maxammo[2] = 0;
                 }
-                else if (maxammo[2] + ammo[2] - 1 >= 0)
+                else if (maxammo[2] + ammo[2] - 1 >= 0 && ammo[2] < 1)
                 {
-                    // The RPG holds one rocket; a reload spawns it on the barrel and parents it to
-                    // the RPG so fire() can find it by name.
+                    // The RPG holds one rocket; a reload of an empty RPG spawns it on the barrel and
+                    // parents it to the RPG so fire() can find it by name.
                     yield return new WaitForSeconds(2f);
                     maxammo[2] = maxammo[2] + ammo[2];
                     ammo[2] = 1;
@@ -344,9 +345,9 @@ public class PlayerScript : MonoBehaviour {
                 {
                     GameObject shot = Instantiate(bullet, brl.transform.position, rotation) as GameObject;
 					shot.tag = lastwpn;
-					// Velocity is scaled by Time.deltaTime, so bullet speed changes with the frame
-					// rate.
-					shot.GetComponent<Rigidbody2D>().velocity = dir * 1000f * Time.deltaTime;
+					// Velocity is scaled by the fixed physics step, so bullet speed does not change
+					// with the frame rate.
+					shot.GetComponent<Rigidbody2D>().velocity = dir * 1000f * Time.fixedDeltaTime;
 					Destroy(shot, 2.0f);
 				}
 				StartCoroutine(showfire());
@@ -363,7 +364,7 @@ public class PlayerScript : MonoBehaviour {
 				brl.GetComponent<AudioSource>().Play();
 				GameObject shot = Instantiate(bulletAK, brl.transform.position, rotation) as GameObject;
 				shot.tag = lastwpn;
-				shot.GetComponent<Rigidbody2D>().velocity = dir * 1000f * Time.deltaTime;
+				shot.GetComponent<Rigidbody2D>().velocity = dir * 1000f * Time.fixedDeltaTime;
 				Destroy(shot, 2.0f);
 				StartCoroutine(showfire());
 			}
@@ -383,7 +384,7 @@ public class PlayerScript : MonoBehaviour {
 				Quaternion rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(aims.y, aims.x) * Mathf.Rad2Deg);
 				shot.transform.rotation = rotation;
 				shot.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
-				shot.GetComponent<Rigidbody2D>().velocity = dir * 1500f * Time.deltaTime;
+				shot.GetComponent<Rigidbody2D>().velocity = dir * 1500f * Time.fixedDeltaTime;
 				// Shots are destroyed after 2 seconds even if they hit nothing.
 				Destroy(shot, 2.0f);
 				StartCoroutine(showfire());

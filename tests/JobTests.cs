@@ -128,7 +128,8 @@ public class JobTests : Play
         Assert.Contains("bar GoatBoss/HPBar/Fill 0.99", Do("look"));
         Do("hold 2", "hold Mouse0", "wait 0.6");
         Assert.Equal(1465, goat.hp);
-        Do("hold 3", "hold R", "wait 2");
+        // A second reload of the loaded RPG loads no second rocket.
+        Do("hold 3", "hold R", "wait 2", "hold R", "wait 2");
         Aim(At("GoatBoss"));
         Do("hold Mouse0");
         WaitFor(() => Find("Explosion(Clone)") != null, 1);
@@ -141,6 +142,7 @@ public class JobTests : Play
         Assert.InRange(blast.GetComponent<AudioSource>().volume, 0.1f, 0.9f);
         Do("wait 1");
         Assert.Null(Find("Explosion(Clone)"));
+        Assert.Empty(All("RPGRocket 1(Clone)"));
     }
 
     [Fact]
@@ -277,6 +279,8 @@ public class JobTests : Play
         Do("hold D 100");
         Assert.Equal(0, Player.Health);
         Assert.False(Find("MainCharacter").GetComponent<BoxCollider2D>().enabled);
+        // The death screen fades in over about a second.
+        Assert.InRange(Find("YouDied").transform.Find("Image").GetComponent<CanvasRenderer>().GetAlpha(), 0.1f, 0.5f);
         Do("wait 1");
         Assert.Contains("text YouDied/Text \"you died\"", Do("look"));
         Do("wait 1.6");
@@ -391,6 +395,8 @@ public class JobTests : Play
         GoThrough(16);
         var goat = Find("GoatBoss").GetComponent<GoatBoss>();
         Assert.True(goat.enabled);
+        Do("wait 0.2");
+        Assert.Equal("walk2", goat.GetComponent<SpriteRenderer>().sprite.name);
 
         // Standing where grenades land, the player takes a blast 2.5 s after its throw.
         WalkTo(200.5f);

@@ -126,15 +126,19 @@ public class RuleTests : Play
     public void Goat_killed_in_its_charge_pays_and_exalts_the_merchant()
     {
         StartGame();
-        Do("click HaxButton Hax", "hold 3", "hold R", "wait 2");
+        Do("click HaxButton Hax");
         GoThrough(16);
         ShootGoatDownTo(50);
-        Do("hold 3");
-        Aim(At("GoatBoss"));
-        Do("hold Mouse0");
         var goat = Find("GoatBoss").GetComponent<GoatBoss>();
-        WaitFor(() => goat.hp == 0, 3);
-        Do("wait 0.1");
+        // Four UZI shots take its last 40 to exactly 0.
+        Assert.Equal(40, goat.hp);
+        for (int i = 0; i < 4; i++)
+        {
+            Aim(At("GoatBoss"));
+            Do("hold Mouse0", "wait 0.04");
+        }
+        Do("wait 1.5");
+        Assert.Equal(0, goat.hp);
         Assert.True(Player.Health > 0);
         Assert.Contains("text HUD/Money \"$700\"", Do("look"));
 
@@ -143,6 +147,8 @@ public class RuleTests : Play
         WalkTo(5.5f);
         Do("hold E", "wait 0.5");
         Assert.Contains("\"You killed the goat!\"", Do("look"));
+        Do("hold Mouse0", "wait 0.5");
+        Assert.Contains("\"1: shop, 2: leave.\"", Do("look"));
         Do("hold 1");
         Assert.Contains("image Shop/MedkitOffer", Do("look"));
     }

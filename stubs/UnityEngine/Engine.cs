@@ -267,6 +267,7 @@ namespace UnityEngine
     {
         public static float time => (float)Engine.now;
         public static float deltaTime => Engine.step;
+        public static float fixedDeltaTime => Engine.step;
     }
 
     public enum KeyCode { A, D, E, R, W, Z, Alpha1, Alpha2 }
