@@ -66,15 +66,13 @@ public class PlayerScript : MonoBehaviour {
 			anim.SetTrigger (Walk);
 			if (Input.GetKey (KeyCode.D) && !Input.GetKey (KeyCode.A)) {
 				gameObject.transform.position += new Vector3 (0.1f, 0, 0);
-				Quaternion rot = gameObject.transform.rotation;
-                rot = Quaternion.Euler(0, 0, 0);
+				Quaternion rot = Quaternion.Euler(0, 0, 0);
                 gameObject.transform.rotation = rot;
             }
 			else if(!Input.GetKey(KeyCode.D) && Input.GetKey(KeyCode.A))
 			{
 				gameObject.transform.position -= new Vector3 (0.1f, 0, 0);
-				Quaternion rot = gameObject.transform.rotation;
-                rot = Quaternion.Euler(0, 180, 0);
+				Quaternion rot = Quaternion.Euler(0, 180, 0);
                 gameObject.transform.rotation = rot;
             }
 		}
