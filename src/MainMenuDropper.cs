@@ -5,20 +5,20 @@ using UnityEngine;
 /// </summary>
 public class MainMenuDropper : MonoBehaviour
 {
-    float dropspeed;
+    float nextdrop;
     public GameObject ammo;
     float rndm;
     float amount;
     // Use this for initialization
     void Start()
     {
-        dropspeed = Time.time + 1;
+        nextdrop = Time.time + 1;
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (dropspeed < Time.time)
+        if (nextdrop < Time.time)
         {
             if(amount < 60)
             {
@@ -27,7 +27,7 @@ public class MainMenuDropper : MonoBehaviour
 
                 Vector3 spawn = new Vector3(transform.position.x + rndm, transform.position.y, transform.position.z);
                 GameObject amo = Instantiate(ammo, spawn, transform.rotation);
-                dropspeed = Time.time + .5f;
+                nextdrop = Time.time + .5f;
             }
             
         }

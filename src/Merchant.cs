@@ -71,7 +71,7 @@ public class Merchant : MonoBehaviour
                         open = true;
                         exit = false;
                     }
-                    Inventory(open);
+                    ShowDialog(open);
                 }
             }
         }
@@ -113,7 +113,7 @@ public class Merchant : MonoBehaviour
     /// Opening starts messages[1] when exalted, otherwise messages[0]; both entries must exist in
     /// the list.
     /// </summary>
-    void Inventory(bool open)
+    void ShowDialog(bool open)
     {
         dialogwindow.enabled = open;
         characterimg.enabled = open;

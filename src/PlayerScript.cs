@@ -101,7 +101,7 @@ public class PlayerScript : MonoBehaviour {
             // the one held.
             if (ammo[0] < 50 || ammo[1] < 30 || ammo[2] < 1)
             {
-                StartCoroutine(Notrelaoding());
+                StartCoroutine(Reload());
             }
 		}
 		if(Input.GetKey (KeyCode.Z))
@@ -237,7 +237,7 @@ public class PlayerScript : MonoBehaviour {
     /// <summary>
     /// The isreloading flag keeps a second reload from starting while one is waiting.
     /// </summary>
-    IEnumerator Notrelaoding()
+    IEnumerator Reload()
 	{
         if (isreloading == false)
         {
