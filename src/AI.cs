@@ -128,16 +128,16 @@ public class AI : MonoBehaviour {
 	IEnumerator Startoffset()
 	{
 		yield return new WaitForSeconds(1.5f);
-		if(player.transform.position.x > transform.parent.transform.position.x)
+		if(player.transform.position.x > transform.parent.position.x)
 		{
 			yield return new WaitForSeconds(0.05f);
-			transform.parent.transform.position += new Vector3(0.025f, 0f, 0f);
+			transform.parent.position += new Vector3(0.025f, 0f, 0f);
 			
 		}
-		else if(player.transform.position.x <= transform.parent.transform.position.x)
+		else if(player.transform.position.x <= transform.parent.position.x)
 		{
 			yield return new WaitForSeconds(0.05f);
-			transform.parent.transform.position -= new Vector3(0.025f, 0f, 0f);
+			transform.parent.position -= new Vector3(0.025f, 0f, 0f);
 		}
 		
 	}

@@ -35,7 +35,7 @@ public class GoatBoss : MonoBehaviour {
     private void Awake()
     {
         // Read in Awake, before Start, while Targ is still where it was placed in the scene.
-        finalpos = gameObject.transform.Find("Targ").transform.position;
+        finalpos = gameObject.transform.Find("Targ").position;
     }
 
     // Use this for initialization
@@ -43,7 +43,7 @@ public class GoatBoss : MonoBehaviour {
     {
         goat = gameObject;
         spawn = goat.transform.Find("GrenadeSpawn").gameObject;
-        plr = GameObject.Find("MainCharacter").gameObject;
+        plr = GameObject.Find("MainCharacter");
         // A raw quaternion (0,180,0,0) that is not normalised; it is used here to face the boss
         // the other way.
         goat.transform.rotation = new Quaternion(0, 180, 0, 0);

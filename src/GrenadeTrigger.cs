@@ -37,7 +37,7 @@ public class GrenadeTrigger : MonoBehaviour {
             yield return new WaitForSeconds(0.1f);
             
         }
-        transform.parent.transform.Find("Explosion").gameObject.GetComponent<SpriteRenderer>().enabled = true;
+        transform.parent.Find("Explosion").gameObject.GetComponent<SpriteRenderer>().enabled = true;
         transform.GetComponent<AudioSource>().Play();
         if(inside < Time.time)
         {
@@ -47,11 +47,11 @@ public class GrenadeTrigger : MonoBehaviour {
         {
             damageplr = false;
             // 50 damage, and only if the player was inside when it exploded.
-            GameObject.Find("MainCharacter").gameObject.GetComponent<PlayerScript>().Health -= 50;
+            GameObject.Find("MainCharacter").GetComponent<PlayerScript>().Health -= 50;
 
         }
         yield return new WaitForSeconds(0.1f);
-        transform.parent.transform.Find("Explosion").gameObject.GetComponent<SpriteRenderer>().enabled = false;
+        transform.parent.Find("Explosion").gameObject.GetComponent<SpriteRenderer>().enabled = false;
         transform.parent.GetComponent<SpriteRenderer>().enabled = false;
         Destroy(gameObject.transform.parent.gameObject, 3f);
 

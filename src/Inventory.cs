@@ -38,7 +38,7 @@ public class Inventory : MonoBehaviour {
                 // free, freeslot keeps its last value.
                 for (int y = 0; y < gameObject.transform.childCount; y++)
                 {
-                    if (gameObject.transform.GetChild(y).transform.childCount <= 0 && gameObject.transform.GetChild(y).gameObject.name.Contains("Slot"))
+                    if (gameObject.transform.GetChild(y).childCount <= 0 && gameObject.transform.GetChild(y).gameObject.name.Contains("Slot"))
                     {
                         freeslot = gameObject.transform.GetChild(y).gameObject;
                         break;
@@ -69,7 +69,7 @@ public class Inventory : MonoBehaviour {
                     text.alignment = TextAnchor.MiddleCenter;
                     text.fontSize = 50;
                     text.fontStyle = FontStyle.Bold;
-                    amountObj.gameObject.GetComponent<RectTransform>().localScale = new Vector3(0.7f, 0.7f, 1);
+                    amountObj.GetComponent<RectTransform>().localScale = new Vector3(0.7f, 0.7f, 1);
                     // The label sits 17 units left of and below the slot centre, near the corner.
                     amountObj.transform.position = new Vector3(freeslot.transform.position.x - 17, freeslot.transform.position.y - 17, freeslot.transform.position.z);
                     amountObj.transform.SetParent(images[x].transform);

@@ -25,7 +25,7 @@ public class Kicktrigger : MonoBehaviour {
     {
         float time = gameObject.transform.parent.GetComponent<PlayerScript>().oneattime;
 
-        Transform plr = (gameObject.transform.parent);
+        Transform plr = gameObject.transform.parent;
         if (collision.tag == "Enemy")
         {
             if (anim.GetBool(Kick) == true)

@@ -24,7 +24,7 @@ public class MerchantScript : MonoBehaviour {
 			{
 				// Slots are named from 1, so item 0 goes in "Slot1".
 				string slot = "Slot" + (x + 1);
-				items[x].transform.position = gameObject.transform.Find(slot).transform.position;
+				items[x].transform.position = gameObject.transform.Find(slot).position;
 				items[x].enabled = true;
 
 				GameObject costObj = new GameObject("Cost");
@@ -37,9 +37,9 @@ public class MerchantScript : MonoBehaviour {
 				text.alignment = TextAnchor.MiddleCenter;
 				text.fontSize = 40;
 				text.fontStyle = FontStyle.Bold;
-                costObj.gameObject.GetComponent<RectTransform>().localScale = new Vector3(0.01f, 0.01f, 1);
-                costObj.transform.position = new Vector3(gameObject.transform.Find(slot).transform.position.x - 0.3f, gameObject.transform.Find(slot).transform.position.y - 0.2f, gameObject.transform.Find(slot).transform.position.z);
-				costObj.transform.SetParent(gameObject.transform.Find(slot).gameObject.transform);
+                costObj.GetComponent<RectTransform>().localScale = new Vector3(0.01f, 0.01f, 1);
+                costObj.transform.position = new Vector3(gameObject.transform.Find(slot).position.x - 0.3f, gameObject.transform.Find(slot).position.y - 0.2f, gameObject.transform.Find(slot).position.z);
+				costObj.transform.SetParent(gameObject.transform.Find(slot));
 				// The second SetParent overrides the first, so the tag moves with the item image.
 				costObj.transform.SetParent(items[x].transform);
 			}

@@ -310,7 +310,7 @@ public class PlayerScript : MonoBehaviour {
                     maxammo[2] = maxammo[2] + ammo[2];
                     ammo[2] = 1;
                     maxammo[2]--;
-                    GameObject bullet1 = Instantiate(bulletRPG, barrelRPG.transform.position, barrelRPG.transform.rotation) as GameObject;
+                    GameObject bullet1 = Instantiate(bulletRPG, barrelRPG.transform.position, barrelRPG.transform.rotation);
                     bullet1.transform.parent = transform.Find("RPG");
                     bullet1.tag = lastwpn;
                 }
@@ -341,7 +341,7 @@ public class PlayerScript : MonoBehaviour {
 				ammo[0]--;
 				brl.GetComponent<AudioSource>().Play();
                 {
-                    GameObject shot = Instantiate(bullet, brl.transform.position, rotation) as GameObject;
+                    GameObject shot = Instantiate(bullet, brl.transform.position, rotation);
 					shot.tag = lastwpn;
 					// Velocity is scaled by the fixed physics step, so bullet speed does not change
 					// with the frame rate.
@@ -360,7 +360,7 @@ public class PlayerScript : MonoBehaviour {
 				barrelAK.transform.parent.Find("Fire").GetComponent<SpriteRenderer>().enabled = true;
 				ammo[1]--;
 				brl.GetComponent<AudioSource>().Play();
-				GameObject shot = Instantiate(bulletAK, brl.transform.position, rotation) as GameObject;
+				GameObject shot = Instantiate(bulletAK, brl.transform.position, rotation);
 				shot.tag = lastwpn;
 				shot.GetComponent<Rigidbody2D>().velocity = dir * 1000f * Time.fixedDeltaTime;
 				Destroy(shot, 2.0f);
@@ -374,7 +374,7 @@ public class PlayerScript : MonoBehaviour {
 				Vector3 dir = (Input.mousePosition - sp).normalized;
 				// The RPG fires the rocket already loaded on it, switching it from its held body
 				// type to Dynamic so it flies.
-				GameObject shot = transform.Find("RPG").transform.Find("RPGRocket 1(Clone)").gameObject;
+				GameObject shot = transform.Find("RPG").Find("RPGRocket 1(Clone)").gameObject;
 				barrelRPG.transform.parent.Find("Fire").GetComponent<SpriteRenderer>().enabled = true;
 				ammo[2]--;
 				brl.GetComponent<AudioSource>().Play();

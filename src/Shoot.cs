@@ -32,7 +32,7 @@ public class Shoot : MonoBehaviour
                 Quaternion rotation = Quaternion.Euler(0f, 0f, rot_z);
                 // The bullet spawns at the parent's position, while the aim direction is measured
                 // from this object's own position.
-                GameObject bul = Instantiate(bullet, transform.parent.transform.position, rotation);
+                GameObject bul = Instantiate(bullet, transform.parent.position, rotation);
                 // The speed is multiplied by the fixed physics step, so it does not depend on the
                 // frame rate: 1000 × 0.02 = 20 units per second.
                 bul.GetComponent<Rigidbody2D>().velocity = (new Vector3(collision.transform.position.x, collision.transform.position.y - 1, collision.transform.position.z) - transform.position).normalized * 1000 * Time.fixedDeltaTime;
@@ -58,7 +58,7 @@ public class Shoot : MonoBehaviour
 
                 float rot_z = Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg;
                 Quaternion rotation = Quaternion.Euler(0f, 0f, rot_z);
-                GameObject bul = Instantiate(bullet, transform.parent.transform.position, rotation);
+                GameObject bul = Instantiate(bullet, transform.parent.position, rotation);
                 bul.GetComponent<Rigidbody2D>().velocity = (new Vector3(collision.transform.position.x, collision.transform.position.y-1, collision.transform.position.z) - transform.position).normalized * 1000 * Time.fixedDeltaTime;
                 ready = Time.time + 0.2f;
                 Destroy(bul, 2);

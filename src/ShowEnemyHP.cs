@@ -15,7 +15,7 @@ public class ShowEnemyHP : MonoBehaviour
     void Update()
     {
         // Expects the bar to sit two levels below the enemy: enemy, then a child, then the bar.
-        GameObject enemy = ((transform.parent.gameObject.transform.parent).gameObject);
+        GameObject enemy = transform.parent.parent.gameObject;
         if (enemy.name == "GoatBoss")
         {
             hp = enemy.GetComponent<GoatBoss>().hp;

@@ -53,7 +53,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
 
         public T AddComponent<T>() where T : Component, new()
         {
