@@ -23,8 +23,6 @@ public class Kicktrigger : MonoBehaviour {
 
     void OnTriggerStay2D(Collider2D collision)
     {
-        float time = gameObject.transform.parent.GetComponent<PlayerScript>().oneattime;
-
         Transform plr = gameObject.transform.parent;
         if (collision.tag == "Enemy")
         {

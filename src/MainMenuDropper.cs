@@ -26,7 +26,7 @@ public class MainMenuDropper : MonoBehaviour
                 rndm = Random.Range(-2f, 2f);
 
                 Vector3 spawn = new Vector3(transform.position.x + rndm, transform.position.y, transform.position.z);
-                GameObject amo = Instantiate(ammo, spawn, transform.rotation);
+                Instantiate(ammo, spawn, transform.rotation);
                 nextdrop = Time.time + .5f;
             }
             

@@ -66,14 +66,12 @@ public class PlayerScript : MonoBehaviour {
 			anim.SetTrigger (Walk);
 			if (Input.GetKey (KeyCode.D) && !Input.GetKey (KeyCode.A)) {
 				gameObject.transform.position += new Vector3 (0.1f, 0, 0);
-				Quaternion rot = Quaternion.Euler(0, 0, 0);
-                gameObject.transform.rotation = rot;
+				gameObject.transform.rotation = Quaternion.Euler(0, 0, 0);
             }
 			else if(!Input.GetKey(KeyCode.D) && Input.GetKey(KeyCode.A))
 			{
 				gameObject.transform.position -= new Vector3 (0.1f, 0, 0);
-				Quaternion rot = Quaternion.Euler(0, 180, 0);
-                gameObject.transform.rotation = rot;
+				gameObject.transform.rotation = Quaternion.Euler(0, 180, 0);
             }
 		}
 		else
@@ -129,7 +127,7 @@ public class PlayerScript : MonoBehaviour {
 		}
 		// Weapons cannot be switched during a reload, so a reload always finishes on the weapon it
 		// began with.
-		if(!gameObject.GetComponent<PlayerScript>().isreloading && !dialogopen.enabled && !Shop.enabled)
+		if(!isreloading && !dialogopen.enabled && !Shop.enabled)
 		{
 			if(Input.GetKey("1"))
 			{
@@ -378,8 +376,7 @@ public class PlayerScript : MonoBehaviour {
 				barrelRPG.transform.parent.Find("Fire").GetComponent<SpriteRenderer>().enabled = true;
 				ammo[2]--;
 				brl.GetComponent<AudioSource>().Play();
-				Vector3 aims = dir;
-				Quaternion rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(aims.y, aims.x) * Mathf.Rad2Deg);
+				Quaternion rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg);
 				shot.transform.rotation = rotation;
 				shot.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
 				shot.GetComponent<Rigidbody2D>().velocity = dir * 1500f * Time.fixedDeltaTime;
