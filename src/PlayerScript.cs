@@ -106,7 +106,7 @@ public class PlayerScript : MonoBehaviour {
 		{
 			if(holdingwpn)
 			{
-				anim.SetInteger("WeaponHolding", 0);
+				anim.SetInteger(wpnholding, 0);
 				Transform weapon = gameObject.transform.Find(lastwpn);
 				weapon.GetComponent<SpriteRenderer>().enabled = false;
 				lastwpn = string.Empty;

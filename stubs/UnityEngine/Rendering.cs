@@ -84,7 +84,6 @@ namespace UnityEngine
         public bool GetBool(int id) => bools.TryGetValue(id, out var v) && v;
         public bool GetBool(string name) => GetBool(StringToHash(name));
         public void SetInteger(int id, int value) => ints[id] = value;
-        public void SetInteger(string name, int value) => SetInteger(StringToHash(name), value);
         public void Play(string stateName) => state = stateName;
     }
 }
