@@ -53,7 +53,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-
         public T AddComponent<T>() where T : Component, new()
         {
             var c = new T { gameObject = this };
